@@ -207,7 +207,7 @@ namespace AtherisCustomerFWU
 			// bytes.
 			if (curpktno == initpkttotal - 1)
 			{
-				lenfwdata = (int)(Common.updateInfo.GetInitPKTDataLen() % initpktmax);
+				lenfwdata = (int)((Common.updateInfo.GetInitPKTDataLen() - 1) % initpktmax + 1);
 			}
 			else
 			{
@@ -385,7 +385,7 @@ namespace AtherisCustomerFWU
 			int lenfwdata = 0;
 			if (curpktno == fwdatatotal - 1)
 			{
-				lenfwdata = (int)(Common.updateInfo.GetFWDDataLen() % fwdatamax);
+				lenfwdata = (int)((Common.updateInfo.GetFWDDataLen() - 1) % fwdatamax + 1);
 			}
 			else
 			{
@@ -620,7 +620,7 @@ namespace AtherisCustomerFWU
 						{
 							if (curpktno == initpkttotal - 1)
 							{
-								lenfwdata = (int)(Common.updateInfo.GetInitPKTDataLen()% initpktmax);
+								lenfwdata = (int)((Common.updateInfo.GetInitPKTDataLen() - 1) % initpktmax + 1);
 							}
 							else
 							{
@@ -635,7 +635,7 @@ namespace AtherisCustomerFWU
 						{
 							if (curpktno == fwdatatotal - 1)
 							{
-								lenfwdata = (int)(Common.updateInfo.GetFWDDataLen() % fwdatamax);
+								lenfwdata = (int)((Common.updateInfo.GetFWDDataLen() - 1) % fwdatamax + 1);
 							}
 							else
 							{
@@ -1006,6 +1006,17 @@ namespace AtherisCustomerFWU
 			Common.IsExiting = true;
 			timersendsuccessnoresponse.Enabled = false;
 			timersendsuccessnoresponse.Stop();
+		}
+		private void MouseUpdate_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			// The characteristics outlive this page, so its handlers are detached: a retried
+			// update gets a new page, and only that one may answer the mouse.
+			timersendsuccessnoresponse.Stop();
+			timerCheckVer.Stop();
+			if (Common.dfuctlCharacteristic != null)
+				Common.dfuctlCharacteristic.ValueChanged -= DfuctlCharacteristic_ValueChanged;
+			if (Common.rdCharacteristic != null)
+				Common.rdCharacteristic.ValueChanged -= RdCharacteristic_ValueChanged;
 		}
 		private void timerCheckVer_Tick(object sender, EventArgs e)
 		{

@@ -85,6 +85,9 @@ namespace AtherisCustomerFWU
                 {
                     ossupport = false;
                     deviceForms.Add(new FormWelcome(null, ossupport, false, false, false));
+                    currForm = deviceForms.First();
+                    currForm.Closed += OnFormClosed;
+                    currForm.Show();
                     return;
                 }
                 device.haveBT(ref fbt, ref fble, ref fbtvel);
