@@ -151,6 +151,7 @@ namespace AtherisCustomerFWU
             // 
             this.buttonStart.BackColor = System.Drawing.Color.White;
             this.buttonStart.BackgroundImage = global::AtherisCustomerFWU.Properties.Resources.button_update_normal;
+            this.buttonStart.Enabled = false;
             this.buttonStart.EnabledSet = true;
             this.buttonStart.FlatAppearance.BorderColor = System.Drawing.Color.White;
             this.buttonStart.FlatAppearance.BorderSize = 0;

@@ -1,0 +1,121 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using Windows.Devices.Bluetooth;
+using Windows.Devices.Bluetooth.GenericAttributeProfile;
+using Windows.Foundation;
+using Windows.Security.Cryptography;
+using Xunit;
+
+namespace AtherisCustomerFWU.Tests
+{
+    public class UpdateTests : WizardTest
+    {
+        [Fact]
+        public void Pairing_FindsOnlyTheMouseWithThePackagesVidAndPid_AndStoresTheDfuAddress()
+        {
+            Settings("on", "9999");
+            var pairing = Shown(new ConectAtherisMS(device));
+            var next = Field<Button>(pairing, "buttonUpdate");
+            var clock = Stopwatch.StartNew();
+            WaitFor(() => next.Enabled || clock.ElapsedMilliseconds > 1000);
+            Assert.False(next.Enabled);
+
+            Settings("on", "5678");
+            WaitFor(() => next.Enabled);
+            Assert.Equal(address + 1, Common.GetDFUMac());
+            Assert.Equal(Common.razerwrCharacteristicguid, Common.wrCharacteristic.Uuid);
+            Assert.Equal(Common.razerrdCharacteristicguid, Common.rdCharacteristic.Uuid);
+        }
+
+        [Fact]
+        public void DfuPage_ConnectsTheDfuServiceOfTheMouse_AndRetryPageEnablesUpdate()
+        {
+            Connect();
+
+            Assert.Equal(Common.dfumadisonserviceguid, Common.DfuService.Uuid);
+            Assert.Equal(Common.dfuctlCharacteristicguid, Common.dfuctlCharacteristic.Uuid);
+            Assert.Equal(Common.dfupktCharacteristicguid, Common.dfupktCharacteristic.Uuid);
+            Assert.True(Common.dfuconn);
+
+            Common.dfuconn = false;
+            var retry = Shown(new ConectDFUMS(device));
+            Click(retry, "buttonUpdate");
+            Assert.True(Common.dfuconn);
+            Assert.Equal(PageIndex.MouseUpdate, Common.NextPage);
+        }
+
+        [Fact]
+        public void Update_SendsTheFirmwareByteForByte_AndEndsOnTheSummary()
+        {
+            var context = new appContextDevice();
+            Func<Form> current = () => Field<Form>(context, "currForm");
+            foreach (string button in new[] { "buttonStart", "buttonNext", "buttonUpdate", "buttonUpdate", "buttonUpdate" })
+            {
+                var page = current();
+                WaitFor(() => page.Visible);
+                Click(page, button);
+            }
+            WaitFor(() => current() is FormSummary, 60);
+
+            var mouse = StandInMouse.At(address);
+            Assert.Equal(initPacket, mouse.InitPacket);
+            Assert.Equal(image, mouse.Image);
+            Assert.True(Common.MousePass);
+            Assert.Equal("1.02.03", Common.updateInfo.GetCurMouseFWVer());
+            WaitFor(() => current().Visible);
+            Assert.Equal(ResourceStr.mouseupdated, Field<Label>(current(), "labelResult").Text);
+        }
+
+        [Fact]
+        public void Update_SkipsAHeldInitPacket_AndResumesAfterTheHeldChunk_OfAnImageOfWholeChunks()
+        {
+            Firmware(137, 8192);
+            Connect();
+            // The mouse holds the init packet and the first image chunk from an earlier try.
+            int replies = 0;
+            TypedEventHandler<GattCharacteristic, GattValueChangedEventArgs> count = (sender, args) => replies++;
+            Common.dfuctlCharacteristic.ValueChanged += count;
+            Write(Common.dfuctlCharacteristic, 0x01, 0x01, 137, 0, 0, 0);
+            Write(Common.dfupktCharacteristic, initPacket);
+            Write(Common.dfuctlCharacteristic, 0x04);
+            Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
+            Write(Common.dfupktCharacteristic, image.Take(4096).ToArray());
+            Write(Common.dfuctlCharacteristic, 0x04);
+            WaitFor(() => replies == 4);
+            Common.dfuctlCharacteristic.ValueChanged -= count;
+            var mouse = StandInMouse.At(address);
+            int before = mouse.ControlWrites.Length;
+
+            RunUpdate();
+
+            var creates = mouse.ControlWrites.Skip(before).Where(write => write[0] == 0x01).ToList();
+            Assert.Equal(new byte[] { 0x01, 0x02, 0x00, 0x10, 0x00, 0x00 }, Assert.Single(creates));
+            Assert.Equal(image, mouse.Image);
+        }
+
+        [Fact]
+        public void Update_StartsAgainFromTheInitPacketSelect_WhenTheCrcDoesNotMatch()
+        {
+            Connect();
+            // A stray packet reaches the mouse right after the first image object is created.
+            int creates = 0;
+            Common.dfuctlCharacteristic.ValueChanged += (sender, args) =>
+            {
+                byte[] reply;
+                CryptographicBuffer.CopyToByteArray(args.CharacteristicValue, out reply);
+                if (reply[1] == 0x01 && ++creates == 2)
+                    Write(Common.dfupktCharacteristic, 0xEE);
+            };
+
+            RunUpdate();
+
+            var writes = StandInMouse.At(address).ControlWrites.ToList();
+            int imageSelect = writes.FindIndex(write => write.SequenceEqual(new byte[] { 0x06, 0x02 }));
+            int crc = writes.FindIndex(imageSelect, write => write[0] == 0x03);
+            Assert.Equal(new byte[] { 0x06, 0x01 }, writes[crc + 1]);
+            Assert.Equal(image, StandInMouse.At(address).Image);
+        }
+    }
+}
