@@ -83,7 +83,7 @@ namespace AtherisCustomerFWU
         /// green opaque.
         /// </summary>
         public static Color lightgreen = Color.FromArgb(255, Color.FromArgb(0x73BB00));
-        public static Color lightgray = Color.FromArgb(0x767676);
+        public static Color lightgray = Color.FromArgb(255, Color.FromArgb(0x767676));
         public static bool IsExiting = true;
         public static uint StartAddr = 0;
         public static uint EndAddr = 0;

@@ -1007,6 +1007,14 @@ namespace AtherisCustomerFWU
 			timersendsuccessnoresponse.Enabled = false;
 			timersendsuccessnoresponse.Stop();
 		}
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			// The reset labels start hidden, and the transfer's threads show them. Their handles
+			// are made here, so those calls are marshalled to this page's thread.
+			IntPtr handle = labelUpdateSucess.Handle;
+			handle = labelNotereset.Handle;
+		}
 		private void MouseUpdate_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			// The characteristics outlive this page, so its handlers are detached: a retried

@@ -1,10 +1,11 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace AtherisCustomerFWU
 {
     /// <summary>
     /// The wizard's flat image button. With EnabledSet, a disabled button keeps its own look, its
-    /// image with its text in ForeColor, instead of the system's grey text.
+    /// image with its text in ForeColor, faded, instead of the system's grey text.
     /// </summary>
     public class MyButton : Button
     {
@@ -22,6 +23,8 @@ namespace AtherisCustomerFWU
             else
                 e.Graphics.Clear(BackColor);
             TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            using (var fade = new SolidBrush(Color.FromArgb(120, Color.White)))
+                e.Graphics.FillRectangle(fade, ClientRectangle);
         }
     }
 }
