@@ -1019,8 +1019,6 @@ namespace AtherisCustomerFWU
 		{
 			// The characteristics outlive this page, so its handlers are detached: a retried
 			// update gets a new page, and only that one may answer the mouse.
-			timersendsuccessnoresponse.Stop();
-			timerCheckVer.Stop();
 			if (Common.dfuctlCharacteristic != null)
 				Common.dfuctlCharacteristic.ValueChanged -= DfuctlCharacteristic_ValueChanged;
 			if (Common.rdCharacteristic != null)
