@@ -10,7 +10,8 @@ namespace AtherisCustomerFWU
     /// The update package. DeviceUpdater.resources names the product, the dock's PID and
     /// bootloader version, the mouse's VID and PID and the firmware version the package brings;
     /// the init packet and the image are the files Common.strinitpktname and Common.strfwname in
-    /// the working folder. It also keeps the mouse's version once it has been read.
+    /// the working folder, whose lengths and init packet CRC are read with the package. It also
+    /// keeps the mouse's version once it has been read.
     /// </summary>
     public class UpdateInfo
     {
@@ -20,6 +21,9 @@ namespace AtherisCustomerFWU
         private string mousevid;
         private string mousepid;
         private string mousefwver;
+        private long initpktdatalen;
+        private uint initpktdatacrc;
+        private long fwddatalen;
         private string curmousefwver = "";
         private int mousesamever = 0;
 
@@ -37,6 +41,13 @@ namespace AtherisCustomerFWU
             mousevid = (string)values["MouseVID"];
             mousepid = (string)values["MousePID"];
             mousefwver = (string)values["MouseFWVer"];
+
+            byte[] initpkt = File.ReadAllBytes(Common.strinitpktname);
+            var crc = new Crc32();
+            crc.AddData(initpkt);
+            initpktdatalen = initpkt.Length;
+            initpktdatacrc = crc.Crc32Value;
+            fwddatalen = new FileInfo(Common.strfwname).Length;
         }
 
         public string GetProductName() { return productname; }
@@ -48,15 +59,9 @@ namespace AtherisCustomerFWU
         /// <summary>The version the package brings, in the mouse's "1.02.03" form.</summary>
         public string GetMouseFWVer() { return mousefwver; }
 
-        public long GetInitPKTDataLen() { return new FileInfo(Common.strinitpktname).Length; }
-        public long GetFWDDataLen() { return new FileInfo(Common.strfwname).Length; }
-
-        public uint GetInitPKTDataCRC()
-        {
-            var crc = new Crc32();
-            crc.AddData(File.ReadAllBytes(Common.strinitpktname));
-            return crc.Crc32Value;
-        }
+        public long GetInitPKTDataLen() { return initpktdatalen; }
+        public long GetFWDDataLen() { return fwddatalen; }
+        public uint GetInitPKTDataCRC() { return initpktdatacrc; }
 
         /// <summary>Empty until the mouse has reported its version.</summary>
         public string GetCurMouseFWVer() { return curmousefwver; }

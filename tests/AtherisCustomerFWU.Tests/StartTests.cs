@@ -108,8 +108,8 @@ namespace AtherisCustomerFWU.Tests
         [Fact]
         public void UpdateInfo_ReadsThePackage_AndTheFirmwareFiles()
         {
-            Package(1.5F);
             File.WriteAllText(Common.strinitpktname, "123456789");
+            Package(1.5F);
 
             var info = Common.updateInfo;
             Assert.Equal("Test Mouse", info.GetProductName());

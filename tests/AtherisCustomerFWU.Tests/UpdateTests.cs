@@ -72,6 +72,7 @@ namespace AtherisCustomerFWU.Tests
         public void Update_SkipsAHeldInitPacket_AndResumesAfterTheHeldChunk_OfAnImageOfWholeChunks()
         {
             Firmware(137, 8192);
+            Package(2.0F);
             Connect();
             // The mouse holds the init packet and the first image chunk from an earlier try.
             int replies = 0;

@@ -33,8 +33,8 @@ namespace AtherisCustomerFWU.Tests
             Environment.SetEnvironmentVariable("STANDIN_WINVER", null);
             Environment.SetEnvironmentVariable("STANDIN_WIN64", null);
             Settings("on", "5678");
-            Package(2.0F);
             Firmware(137, 10000);
+            Package(2.0F);
             Common.NextPage = PageIndex.WelcomePage;
             Common.IsExiting = true;
             Common.MousePass = false;
@@ -77,6 +77,7 @@ namespace AtherisCustomerFWU.Tests
             Common.updateInfo = new UpdateInfo(package);
         }
 
+        /// <summary>Writes the firmware files; the package read after them gets their lengths.</summary>
         protected void Firmware(int initLength, int imageLength)
         {
             var random = new Random(imageLength);
