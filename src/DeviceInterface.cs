@@ -105,16 +105,15 @@ namespace AtherisCustomerFWU
         }
 
         /// <summary>
-        /// Whether the PC has a Bluetooth adapter, whether it is on, and whether its Bluetooth
-        /// version is too low for the mouse (no Low Energy), which FormWelcome answers with
-        /// UsePCwithBTv4.
+        /// Whether the PC has a Bluetooth adapter, whether it is on, and whether it supports
+        /// Bluetooth Low Energy, without which FormWelcome answers with UsePCwithBTv4.
         /// </summary>
-        public void haveBT(ref bool havebt, ref bool bton, ref bool btverlow)
+        public void haveBT(ref bool havebt, ref bool bton, ref bool supportble)
         {
             BluetoothAdapter adapter = BluetoothAdapter.GetDefaultAsync().GetAwaiter().GetResult();
             havebt = adapter != null;
             bton = havebt && adapter.GetRadioAsync().GetAwaiter().GetResult().State == RadioState.On;
-            btverlow = havebt && !adapter.IsLowEnergySupported;
+            supportble = havebt && adapter.IsLowEnergySupported;
         }
     }
 }

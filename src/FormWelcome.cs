@@ -158,7 +158,7 @@ namespace AtherisCustomerFWU
 
             if (bton == true)
             {
-                if (supportble)
+                if (!supportble)
                 {
                     MessageBox.Show(this, ResourceStr.UsePCwithBTv4);
                 }
