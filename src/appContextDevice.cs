@@ -32,21 +32,21 @@ namespace AtherisCustomerFWU
             string curDir = Environment.CurrentDirectory;
             if (is64bit && isabove10)
             {
-                // Trimming backslashes first keeps a directory ending in a separator from
+                // Trimming trailing backslashes first keeps a directory ending in a separator from
                 // producing a doubled separator before the appended part.
-                curDir = curDir.Trim('\\') + @"\BootLoader\Win10\amd64\DPInst_amd64.exe";
+                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win10\amd64\DPInst_amd64.exe";
             }
             else if (!is64bit && isabove10)
             {
-                curDir = curDir.Trim('\\') + @"\BootLoader\Win10\i386\DPInst_x86.exe";
+                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win10\i386\DPInst_x86.exe";
             }
             else if (!is64bit && !isabove10)
             {
-                curDir = curDir.Trim('\\') + @"\BootLoader\Win81below\i386\DPInst_x86.exe";
+                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win81below\i386\DPInst_x86.exe";
             }
             else
             {
-                curDir = curDir.Trim('\\') + @"\BootLoader\Win81below\amd64\DPInst_amd64.exe";
+                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win81below\amd64\DPInst_amd64.exe";
             }
             device.InstallBLDrv(curDir);
         }
@@ -59,7 +59,7 @@ namespace AtherisCustomerFWU
        
         /// <summary>
         /// Builds the device interface, installs the bootloader driver when needed and creates the
-        /// page list. Any exception is only shown in a message box.
+        /// page list. Any exception is shown in a message box, and the program then ends.
         /// </summary>
         public virtual void InitializeDevice()
         {
@@ -114,6 +114,7 @@ namespace AtherisCustomerFWU
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                Application.Exit();
             }       
         }
         
