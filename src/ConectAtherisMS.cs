@@ -141,9 +141,9 @@ namespace AtherisCustomerFWU
         private async void backgroundWorkerCheckMSconn_DoWork(object sender, DoWorkEventArgs e)
         {
             int recshift = 0 ;
-            // This polls until a matching device accepts the start command. Nothing else ends the
-            // loop.
-            while (true)
+            // This polls until a matching device accepts the start command, or until the page is
+            // closed.
+            while (!IsDisposed)
             {
                 
                 string FirstMouseAddress = "";
@@ -196,6 +196,9 @@ namespace AtherisCustomerFWU
                                         byte[] userlist = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x81, 0x00, 0x00 };
                                         writer.WriteBytes(userlist);
                                         GattCommunicationStatus finalstatus = await Common.wrCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
+                                        // A refused start command leaves the search going.
+                                        if (finalstatus != GattCommunicationStatus.Success)
+                                            continue;
                                         // This may run off the UI thread, so the button is updated
                                         // through Invoke.
                                         EnableMyButton(buttonUpdate, true, Properties.Resources.button_update_normal);

@@ -126,12 +126,12 @@ namespace AtherisCustomerFWU
 
         /// <summary>
         /// The handler is async void, so the worker counts as finished at the first await while
-        /// this loop keeps running on other threads. It ends only when notifications are enabled;
-        /// failures and exceptions just retry every 100 ms.
+        /// this loop keeps running on other threads. It ends when notifications are enabled or the
+        /// page is closed; failures and exceptions just retry every 100 ms.
         /// </summary>
         private async void backgroundWorkerCheckconnectdfu_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (true)
+            while (!IsDisposed)
             {
                 try
                 {
