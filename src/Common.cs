@@ -226,25 +226,25 @@ namespace AtherisCustomerFWU
         private delegate void UpdateLabelDelegate(Control ctrl, string s, Color forecolor);
         public static void UpdateLabel(Control ctrl, string s, Color forecolor)
         {
+            ctrl.Invalidate();
             ctrl.Text = s;
             ctrl.ForeColor = forecolor;
         }
        
 
         /// <summary>
-        /// Invalidate runs on the calling thread before marshalling. Invoke blocks until the UI
-        /// thread has applied the change.
+        /// Invalidate and the change run on the control's thread, as Windows Forms requires.
+        /// Invoke blocks until the UI thread has applied the change.
         /// </summary>
         public static void SetCtrText(Control ctrl, string str, Color forecolor)
         {
-            ctrl.Invalidate();
             if (ctrl.InvokeRequired)
             {
                 UpdateLabelDelegate Echos = new UpdateLabelDelegate(UpdateLabel);
                 ctrl.Invoke(Echos, ctrl, str, forecolor);
             }
             else
-                ctrl.Text = str;
+                UpdateLabel(ctrl, str, forecolor);
         }
 
         private delegate void EnableCtrldelegate(Control ctrl, bool enable);
