@@ -17,6 +17,7 @@ namespace AtherisCustomerFWU
 		private Point lastPoint;
 		private delegate void EnableCtrldelegate(MyButton ctrl, bool enable, Image img);
 		private delegate void CtrlTxtdelegate(MyButton ctrl, string txt, Image img);
+		private delegate void TimerStartdelegate(Timer timer);
 		private GattCommunicationStatus status;
 
 		Crc32 initpktcrc = new Crc32();
@@ -187,8 +188,7 @@ namespace AtherisCustomerFWU
 			{
 				// This timer is armed after every acknowledged control write. If no notification
 				// arrives within its 5000 ms interval, the tick handler counts a failure.
-				timersendsuccessnoresponse.Enabled = true;
-				timersendsuccessnoresponse.Start();
+				StartTimer(timersendsuccessnoresponse);
 			}
 		}
 		private async void backgroundWorkerCreate_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -229,13 +229,8 @@ namespace AtherisCustomerFWU
 			}
 			else
 			{
-				timersendsuccessnoresponse.Enabled = true;
-				timersendsuccessnoresponse.Start();
-			
-				// The data send starts here without waiting for the 0x01 reply. The 0x01 reply
-				// handler also starts it when that worker is not busy.
-				if(!backgroundWorkerinitpktdatasend.IsBusy)
-					backgroundWorkerinitpktdatasend.RunWorkerAsync(lenfwdata);        // execute cmd:0x03    
+				// The data send starts in the 0x01 reply handler, once the object exists.
+				StartTimer(timersendsuccessnoresponse);
 			}
 		}
 		private async void backgroundWorkerinitpktdatasend_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -315,8 +310,7 @@ namespace AtherisCustomerFWU
 				}
 				else
 				{
-					timersendsuccessnoresponse.Enabled = true;
-					timersendsuccessnoresponse.Start();
+					StartTimer(timersendsuccessnoresponse);
 				}
 			}
 		}
@@ -342,8 +336,7 @@ namespace AtherisCustomerFWU
 			}
 			else
 			{
-				timersendsuccessnoresponse.Enabled = true;
-				timersendsuccessnoresponse.Start();
+				StartTimer(timersendsuccessnoresponse);
 			}
 		}
 
@@ -366,8 +359,7 @@ namespace AtherisCustomerFWU
 			}
 			else
 			{
-				timersendsuccessnoresponse.Enabled = true;
-				timersendsuccessnoresponse.Start();
+				StartTimer(timersendsuccessnoresponse);
 			}
 		}
 		private async void backgroundWorkerCreateFWdata_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -406,8 +398,7 @@ namespace AtherisCustomerFWU
 			}
 			else
 			{
-				timersendsuccessnoresponse.Enabled = true;
-				timersendsuccessnoresponse.Start();
+				StartTimer(timersendsuccessnoresponse);
 			}
 		}
 
@@ -473,8 +464,7 @@ namespace AtherisCustomerFWU
 			}
 			else
 			{
-				timersendsuccessnoresponse.Enabled = true;
-				timersendsuccessnoresponse.Start();
+				StartTimer(timersendsuccessnoresponse);
 			}
 		}
 		private void backgroundWorkerfwdatasend_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -807,8 +797,7 @@ namespace AtherisCustomerFWU
 
 							if (status == GattCommunicationStatus.Success)
 							{
-								timerCheckVer.Enabled = true;
-								timerCheckVer.Start();
+								StartTimer(timerCheckVer);
 								break;
 							}
 							else
@@ -964,6 +953,27 @@ namespace AtherisCustomerFWU
 				if (result == DialogResult.Retry)
 				{
 					Common.NextPage = PageIndex.ConectDFUMS;
+		private void TimerStart(Timer timer)
+		{
+			timer.Enabled = true;
+			timer.Start();
+		}
+		/// <summary>
+		/// A Forms timer ticks only on a thread with a message loop, which the workers and BLE
+		/// callbacks lack, so the timers are started through Invoke on this page's thread.
+		/// </summary>
+		private void StartTimer(Timer timer)
+		{
+			if (InvokeRequired)
+			{
+				TimerStartdelegate START = TimerStart;
+				Invoke(START, timer);
+			}
+			else
+			{
+				TimerStart(timer);
+			}
+		}
 					Common.IsExiting = false;
 					Common.CloseWinForm(this);
 				}
@@ -990,6 +1000,9 @@ namespace AtherisCustomerFWU
 
 						if (!backgroundWorkerSelInitPKT.IsBusy)
 						{
+				// Armed again first, so an attempt that fails here counts as another missing
+				// answer; the select worker stops it when the restart goes ahead.
+				StartTimer(timersendsuccessnoresponse);
 							backgroundWorkerSelInitPKT.RunWorkerAsync();        // execute cmd:0x06 
 						}
 					}
