@@ -287,6 +287,7 @@ namespace AtherisCustomerFWU
 				}
 				else
 				{
+					fwdata.Close();
 					MouseFail();
 					return;
 				}
@@ -448,6 +449,7 @@ namespace AtherisCustomerFWU
 				}
 				else
 				{    
+					fwfile.Close();
 					MouseFail();
 					return;
 				}
@@ -563,9 +565,11 @@ namespace AtherisCustomerFWU
 							if (Common.updateInfo.GetFWDDataLen() % fwdatamax != 0)
 								fwdatatotal += 1;
 							// The device already holds the whole image with a matching CRC, so no
-							// data is sent and only the execute command goes out.
+							// data is sent and only the execute command goes out. Every chunk counts
+							// as sent, so its reply leads on to the version check.
 							if (offsetInFile && offset == Common.updateInfo.GetFWDDataLen() && SelCRC32 == selectCRC32.Crc32Value)
 							{
+								curpktno = fwdatatotal;
 								if (!backgroundWorkerexcutecmd.IsBusy)
 								{
 									backgroundWorkerexcutecmd.RunWorkerAsync();
@@ -575,11 +579,13 @@ namespace AtherisCustomerFWU
 							{
 								if (offsetInFile && SelCRC32 == selectCRC32.Crc32Value)
 								{
-									// Resume case. The running CRC is seeded with the device's CRC
-									// so later chunks extend it, and the chunk index comes from
-									// the offset: offset 8192 with 4096-byte chunks resumes at
-									// chunk 2.
-									Fwdatacrc.SetCRC(SelCRC32);
+									// Resume case. The chunk index comes from the offset: offset
+									// 8192 with 4096-byte chunks resumes at chunk 2. Creating that
+									// chunk drops what the device holds of it, so the running CRC
+									// starts as the CRC of the bytes before the chunk.
+									Array.Resize(ref btCRC, (int)(offset - offset % fwdatamax));
+									Fwdatacrc.ResetCRC();
+									Fwdatacrc.AddData(btCRC);
 									curpktno = (int)(offset / fwdatamax);
 									curState = eState.STATE_UPDATE_FWDATA;
 									if (!backgroundWorkerCreateFWdata.IsBusy)
@@ -771,7 +777,8 @@ namespace AtherisCustomerFWU
 			if (Common.Service != null)
 			{
 				// This makes up to Common.MAX_RETRY attempts, 1 s apart. The loop ends on the
-				// first acknowledged request, which arms timerCheckVer for 5 s.
+				// first acknowledged request, which arms timerCheckVer for 5 s; when none is
+				// acknowledged, failure is shown and Cancel is re-enabled.
 				for (retry = 0; retry < Common.MAX_RETRY; retry++)
 				{
 					try
@@ -809,6 +816,11 @@ namespace AtherisCustomerFWU
 					catch (Exception) { }
 					System.Threading.Thread.Sleep(1000);					//Delay to check if mouse reseting ready
 				}
+				if (retry == Common.MAX_RETRY)
+				{
+					Common.SetCtrText(labelUpdateSucess, ResourceStr.updatefail, Color.Red);
+					EnableMyButton(buttonCancel, true, Properties.Resources.button_cancel_normal);
+				}
 			}
 		}
 		private void RdCharacteristic_ValueChanged(GattCharacteristic sender, GattValueChangedEventArgs args)
@@ -832,15 +844,17 @@ namespace AtherisCustomerFWU
 						// Bytes 1, 2, 3 format as "1.02.03".
 						ver = string.Format("{0:D}.{1:D2}.{2:D2}", data[0], data[1], data[2]);
 						Common.updateInfo.SetCurMouseFWVer(ver);
-						// Versions are compared as strings. A result below 0 keeps this page;
-						// otherwise the update counts as passed and the form closes to the summary
-						// after 1.5 s.
+						// Versions are compared as strings. A result below 0 keeps this page,
+						// shows failure and re-enables Cancel; otherwise the update counts as
+						// passed and the form closes to the summary after 1.5 s.
 						int nVerSame = string.Compare(ver, Common.updateInfo.GetMouseFWVer());
 						Common.updateInfo.SetMouseSameVer(nVerSame);
 						if (nVerSame < 0)
 						{
 							Common.SetCtrText(labelCurFWver, ResourceStr.mousever+ver, Common.lightgray);
 							Common.SetCtrText(labeltargetver, ResourceStr.newver+ Common.updateInfo.GetMouseFWVer(), Common.lightgreen);
+							Common.SetCtrText(labelUpdateSucess, ResourceStr.updatefail, Color.Red);
+							EnableMyButton(buttonCancel, true, Properties.Resources.button_cancel_normal);
 						}
 						else
 						{
@@ -920,7 +934,7 @@ namespace AtherisCustomerFWU
 			}
 			else
 			{
-				ctrl.Enabled = enable;
+				EnableMyBTN(ctrl, enable, img);
 			}
 		}
 		private void MyBTNTxt(MyButton ctrl, string txt, Image img)
@@ -939,20 +953,6 @@ namespace AtherisCustomerFWU
 				ctrl.Text = txt;
 			}
 		}
-		private async void timersendsuccessnoresponse_Tick(object sender, EventArgs e)				//Not receive any response from mouse after timer
-		{
-			timersendsuccessnoresponse.Enabled = false;
-			timersendsuccessnoresponse.Stop();
-
-			// No reply within 5 s counts against the same updaterfailretry counter as MouseFail,
-			// but with the Common.MAX_RETRY limit.
-			updaterfailretry++;
-			if (updaterfailretry > Common.MAX_RETRY)			//Update failed
-			{
-				DialogResult result = MessageBox.Show(ResourceStr.mousefail, "Update Failed", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-				if (result == DialogResult.Retry)
-				{
-					Common.NextPage = PageIndex.ConectDFUMS;
 		private void TimerStart(Timer timer)
 		{
 			timer.Enabled = true;
@@ -974,6 +974,20 @@ namespace AtherisCustomerFWU
 				TimerStart(timer);
 			}
 		}
+		private async void timersendsuccessnoresponse_Tick(object sender, EventArgs e)				//Not receive any response from mouse after timer
+		{
+			timersendsuccessnoresponse.Enabled = false;
+			timersendsuccessnoresponse.Stop();
+
+			// No reply within 5 s counts against the same updaterfailretry counter as MouseFail,
+			// but with the Common.MAX_RETRY limit.
+			updaterfailretry++;
+			if (updaterfailretry > Common.MAX_RETRY)			//Update failed
+			{
+				DialogResult result = MessageBox.Show(ResourceStr.mousefail, "Update Failed", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+				if (result == DialogResult.Retry)
+				{
+					Common.NextPage = PageIndex.ConectDFUMS;
 					Common.IsExiting = false;
 					Common.CloseWinForm(this);
 				}
@@ -986,6 +1000,9 @@ namespace AtherisCustomerFWU
 			}
 			else
 			{
+				// Armed again first, so an attempt that fails here counts as another missing
+				// answer; the select worker stops it when the restart goes ahead.
+				StartTimer(timersendsuccessnoresponse);
 				try
 				{
 					// Notifications are enabled again on the control characteristic, and the
@@ -1000,9 +1017,6 @@ namespace AtherisCustomerFWU
 
 						if (!backgroundWorkerSelInitPKT.IsBusy)
 						{
-				// Armed again first, so an attempt that fails here counts as another missing
-				// answer; the select worker stops it when the restart goes ahead.
-				StartTimer(timersendsuccessnoresponse);
 							backgroundWorkerSelInitPKT.RunWorkerAsync();        // execute cmd:0x06 
 						}
 					}
@@ -1042,10 +1056,10 @@ namespace AtherisCustomerFWU
 			timerCheckVer.Enabled = false;
 			timerCheckVer.Stop();
 			// If the stored version is still an empty string when this 5 s timer fires, failure is
-			// shown and Cancel is re-enabled.
+			// shown in place of the reset message and Cancel is re-enabled.
 			if (Common.updateInfo.GetCurMouseFWVer() == "")
 			{
-				Common.SetCtrText(labelUpdateInfor, ResourceStr.updatefail, Color.Red);
+				Common.SetCtrText(labelUpdateSucess, ResourceStr.updatefail, Color.Red);
 				EnableMyButton(buttonCancel, true, Properties.Resources.button_cancel_normal);
 			}
 		}
