@@ -73,10 +73,10 @@ namespace Windows.Devices.Bluetooth
             var current = objectType == 2 ? image : initPacket;
             switch (data[0])
             {
-                case 0x06: // select: max object size, offset and CRC held
+                case 0x06: // select: max object size, offset and CRC of all that is held
                     if (data[1] == 1)
                         return Reply(0x06, InitPacketMax, (uint)initPacket.Count, Crc(initPacket, initPacket.Count));
-                    return Reply(0x06, ImageMax, (uint)executed, Crc(image, executed));
+                    return Reply(0x06, ImageMax, (uint)image.Count, Crc(image, image.Count));
                 case 0x01: // create: the init packet starts again, an image object follows the executed ones
                     objectType = data[1];
                     if (objectType == 1)

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
@@ -22,7 +23,15 @@ namespace AtherisCustomerFWU.Tests
             WaitFor(() => next.Enabled || clock.ElapsedMilliseconds > 1000);
             Assert.False(next.Enabled);
 
+            // SKIP ends the search: the mouse that turns up afterwards is left alone.
+            Click(pairing, "buttonCancel");
             Settings("on", "5678");
+            clock.Restart();
+            WaitFor(() => clock.ElapsedMilliseconds > 1000);
+            Assert.Equal(0UL, Common.GetDFUMac());
+
+            pairing = Shown(new ConectAtherisMS(device));
+            next = Field<Button>(pairing, "buttonUpdate");
             WaitFor(() => next.Enabled);
             Assert.Equal(address + 1, Common.GetDFUMac());
             Assert.Equal(Common.razerwrCharacteristicguid, Common.wrCharacteristic.Uuid);
@@ -69,12 +78,13 @@ namespace AtherisCustomerFWU.Tests
         }
 
         [Fact]
-        public void Update_SkipsAHeldInitPacket_AndResumesAfterTheHeldChunk_OfAnImageOfWholeChunks()
+        public void Update_SkipsAHeldInitPacket_AndResumesInTheHeldChunk_OfAnImageOfWholeChunks()
         {
             Firmware(137, 8192);
             Package(2.0F);
             Connect();
-            // The mouse holds the init packet and the first image chunk from an earlier try.
+            // The mouse holds the init packet, the first image chunk and a part of the second
+            // from an earlier try.
             int replies = 0;
             TypedEventHandler<GattCharacteristic, GattValueChangedEventArgs> count = (sender, args) => replies++;
             Common.dfuctlCharacteristic.ValueChanged += count;
@@ -84,16 +94,90 @@ namespace AtherisCustomerFWU.Tests
             Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
             Write(Common.dfupktCharacteristic, image.Take(4096).ToArray());
             Write(Common.dfuctlCharacteristic, 0x04);
-            WaitFor(() => replies == 4);
+            Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
+            Write(Common.dfupktCharacteristic, image.Skip(4096).Take(1000).ToArray());
+            WaitFor(() => replies == 5);
             Common.dfuctlCharacteristic.ValueChanged -= count;
             var mouse = StandInMouse.At(address);
             int before = mouse.ControlWrites.Length;
 
             RunUpdate();
 
-            var creates = mouse.ControlWrites.Skip(before).Where(write => write[0] == 0x01).ToList();
-            Assert.Equal(new byte[] { 0x01, 0x02, 0x00, 0x10, 0x00, 0x00 }, Assert.Single(creates));
+            var writes = mouse.ControlWrites.Skip(before).ToList();
+            Assert.Single(writes, write => write.SequenceEqual(new byte[] { 0x06, 0x01 }));
+            Assert.Equal(new byte[] { 0x01, 0x02, 0x00, 0x10, 0x00, 0x00 }, Assert.Single(writes, write => write[0] == 0x01));
             Assert.Equal(image, mouse.Image);
+        }
+
+        [Fact]
+        public void Update_OnlyExecutesAHeldImage_AndChecksTheVersion()
+        {
+            Firmware(256, 8192);
+            Package(2.0F);
+            Connect();
+            // An earlier try sent the whole image but stopped before executing its last chunk.
+            int replies = 0;
+            TypedEventHandler<GattCharacteristic, GattValueChangedEventArgs> count = (sender, args) => replies++;
+            Common.dfuctlCharacteristic.ValueChanged += count;
+            Write(Common.dfuctlCharacteristic, 0x01, 0x01, 0x00, 0x01, 0, 0);
+            Write(Common.dfupktCharacteristic, initPacket);
+            Write(Common.dfuctlCharacteristic, 0x04);
+            Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
+            Write(Common.dfupktCharacteristic, image.Take(4096).ToArray());
+            Write(Common.dfuctlCharacteristic, 0x04);
+            Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
+            Write(Common.dfupktCharacteristic, image.Skip(4096).ToArray());
+            WaitFor(() => replies == 5);
+            Common.dfuctlCharacteristic.ValueChanged -= count;
+            var mouse = StandInMouse.At(address);
+            int before = mouse.ControlWrites.Length;
+
+            RunUpdate();
+
+            Assert.DoesNotContain(mouse.ControlWrites.Skip(before), write => write[0] == 0x01);
+            Assert.Equal(image, mouse.Image);
+            Assert.Equal("1.02.03", Common.updateInfo.GetCurMouseFWVer());
+        }
+
+        [Fact]
+        public void Update_StartsAgain_WhenTheMouseComesBackAfterATimeout()
+        {
+            Connect();
+            // The mouse stops answering and goes out of reach, so the first timeout cannot turn
+            // its notifications on again.
+            Common.dfuctlCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.None).Wait();
+            Settings("off", "5678");
+            var mouse = StandInMouse.At(address);
+            int before = mouse.ControlWrites.Length;
+            var update = Shown(new MouseUpdate(device));
+            Click(update, "buttonUpdate");
+            var clock = Stopwatch.StartNew();
+            WaitFor(() => clock.ElapsedMilliseconds > 6000);
+            Settings("on", "5678");
+
+            WaitFor(() => update.IsDisposed, 60);
+            Assert.True(Common.MousePass);
+            Assert.Equal(2, mouse.ControlWrites.Skip(before).Count(write => write.SequenceEqual(new byte[] { 0x06, 0x01 })));
+            Assert.Equal(image, mouse.Image);
+        }
+
+        [Fact]
+        public void VersionCheck_ShowsTheFailure_WhenTheMouseIsStillOlder_OrOutOfReach()
+        {
+            Connect();
+            foreach (string adapter in new[] { "on", "off" })
+            {
+                // The mouse, not updated, reports 1.01.00; with the adapter off no request goes out.
+                Settings(adapter, "5678");
+                var update = Shown(new MouseUpdate(device));
+                var cancel = Field<Button>(update, "buttonCancel");
+                cancel.Enabled = false;
+                Field<BackgroundWorker>(update, "backgroundWorkerCheckVer").RunWorkerAsync();
+                WaitFor(() => cancel.Enabled);
+                Assert.Equal(ResourceStr.updatefail, Field<Label>(update, "labelUpdateSucess").Text);
+                Assert.False(Common.MousePass);
+                update.Dispose();
+            }
         }
 
         [Fact]
@@ -107,7 +191,7 @@ namespace AtherisCustomerFWU.Tests
                 byte[] reply;
                 CryptographicBuffer.CopyToByteArray(args.CharacteristicValue, out reply);
                 if (reply[1] == 0x01 && ++creates == 2)
-                    Write(Common.dfupktCharacteristic, 0xEE);
+                    System.Threading.Tasks.Task.Run(() => Write(Common.dfupktCharacteristic, 0xEE));
             };
 
             RunUpdate();

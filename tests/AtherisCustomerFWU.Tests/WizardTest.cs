@@ -33,7 +33,8 @@ namespace AtherisCustomerFWU.Tests
             Environment.SetEnvironmentVariable("STANDIN_WINVER", null);
             Environment.SetEnvironmentVariable("STANDIN_WIN64", null);
             Settings("on", "5678");
-            Firmware(137, 10000);
+            // The init packet is one whole object of the mouse's 256 bytes.
+            Firmware(256, 10000);
             Package(2.0F);
             Common.NextPage = PageIndex.WelcomePage;
             Common.IsExiting = true;
