@@ -77,28 +77,35 @@ namespace AtherisCustomerFWU.Tests
             Assert.Equal(ResourceStr.mouseupdated, Field<Label>(current(), "labelResult").Text);
         }
 
-        [Fact]
-        public void Update_SkipsAHeldInitPacket_AndResumesInTheHeldChunk_OfAnImageOfWholeChunks()
+        /// <summary>
+        /// Leaves the mouse as an earlier try may have: it holds the init packet, the first chunk
+        /// of an image of two whole chunks, executed, and this many bytes of the second.
+        /// </summary>
+        private StandInMouse Held(int initLength, int second)
         {
-            Firmware(137, 8192);
+            Firmware(initLength, 8192);
             Package(2.0F);
             Connect();
-            // The mouse holds the init packet, the first image chunk and a part of the second
-            // from an earlier try.
             int replies = 0;
             TypedEventHandler<GattCharacteristic, GattValueChangedEventArgs> count = (sender, args) => replies++;
             Common.dfuctlCharacteristic.ValueChanged += count;
-            Write(Common.dfuctlCharacteristic, 0x01, 0x01, 137, 0, 0, 0);
+            Write(Common.dfuctlCharacteristic, 0x01, 0x01, (byte)initLength, (byte)(initLength >> 8), 0, 0);
             Write(Common.dfupktCharacteristic, initPacket);
             Write(Common.dfuctlCharacteristic, 0x04);
             Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
             Write(Common.dfupktCharacteristic, image.Take(4096).ToArray());
             Write(Common.dfuctlCharacteristic, 0x04);
             Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
-            Write(Common.dfupktCharacteristic, image.Skip(4096).Take(1000).ToArray());
+            Write(Common.dfupktCharacteristic, image.Skip(4096).Take(second).ToArray());
             WaitFor(() => replies == 5);
             Common.dfuctlCharacteristic.ValueChanged -= count;
-            var mouse = StandInMouse.At(address);
+            return StandInMouse.At(address);
+        }
+
+        [Fact]
+        public void Update_SkipsAHeldInitPacket_AndResumesInTheHeldChunk_OfAnImageOfWholeChunks()
+        {
+            var mouse = Held(137, 1000);
             int before = mouse.ControlWrites.Length;
 
             RunUpdate();
@@ -112,24 +119,8 @@ namespace AtherisCustomerFWU.Tests
         [Fact]
         public void Update_OnlyExecutesAHeldImage_AndChecksTheVersion()
         {
-            Firmware(256, 8192);
-            Package(2.0F);
-            Connect();
-            // An earlier try sent the whole image but stopped before executing its last chunk.
-            int replies = 0;
-            TypedEventHandler<GattCharacteristic, GattValueChangedEventArgs> count = (sender, args) => replies++;
-            Common.dfuctlCharacteristic.ValueChanged += count;
-            Write(Common.dfuctlCharacteristic, 0x01, 0x01, 0x00, 0x01, 0, 0);
-            Write(Common.dfupktCharacteristic, initPacket);
-            Write(Common.dfuctlCharacteristic, 0x04);
-            Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
-            Write(Common.dfupktCharacteristic, image.Take(4096).ToArray());
-            Write(Common.dfuctlCharacteristic, 0x04);
-            Write(Common.dfuctlCharacteristic, 0x01, 0x02, 0x00, 0x10, 0, 0);
-            Write(Common.dfupktCharacteristic, image.Skip(4096).ToArray());
-            WaitFor(() => replies == 5);
-            Common.dfuctlCharacteristic.ValueChanged -= count;
-            var mouse = StandInMouse.At(address);
+            // The earlier try stopped before executing the image's last chunk.
+            var mouse = Held(256, 4096);
             int before = mouse.ControlWrites.Length;
 
             RunUpdate();
