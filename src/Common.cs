@@ -25,28 +25,28 @@ namespace AtherisCustomerFWU
         {
             System = 0x00000001,
             Display = 0x00000002,
-            Continus = 0x80000000,
+            Continuous = 0x80000000,
         }
         [DllImport("kernel32.dll", EntryPoint = "SetThreadExecutionState")]
         private static extern uint SetThreadExecutionState(ExecutionFlag flags);
 
         /// <summary>
         /// With the continuous flag the request stays in force for this thread until it is changed,
-        /// so every call should later be paired with ResotreSleep.
+        /// so every call should later be paired with RestoreSleep.
         /// </summary>
         public static void PreventSleep(bool includeDisplay = false)
         {
             if (includeDisplay)
-                SetThreadExecutionState(ExecutionFlag.System | ExecutionFlag.Display | ExecutionFlag.Continus);
-            else SetThreadExecutionState(ExecutionFlag.System | ExecutionFlag.Continus);
+                SetThreadExecutionState(ExecutionFlag.System | ExecutionFlag.Display | ExecutionFlag.Continuous);
+            else SetThreadExecutionState(ExecutionFlag.System | ExecutionFlag.Continuous);
         }
         /// <summary>
         /// Passing only the continuous flag clears the earlier system and display requirements,
         /// which lets the machine sleep again.
         /// </summary>
-        public static void ResotreSleep()
+        public static void RestoreSleep()
         {
-            SetThreadExecutionState(ExecutionFlag.Continus);
+            SetThreadExecutionState(ExecutionFlag.Continuous);
         }
         /// <summary>
         /// Without the continuous flag this only resets the idle timer once, so it has to be called
@@ -168,15 +168,12 @@ namespace AtherisCustomerFWU
                 return strPID;
             }
 
-            /// <summary>
-            /// Despite the name, this returns the connected flag.
-            /// </summary>
-            public bool GetDevType()
+            public bool GetConnected()
             {
                 return bconnect;
             }
 
-            public void SetDevType(bool bconnect)
+            public void SetConnected(bool bconnect)
             {
                 this.bconnect = bconnect;
             }
@@ -240,8 +237,7 @@ namespace AtherisCustomerFWU
         {
             if (ctrl.InvokeRequired)
             {
-                UpdateLabelDelegate Echos = new UpdateLabelDelegate(UpdateLabel);
-                ctrl.Invoke(Echos, ctrl, str, forecolor);
+                ctrl.Invoke(new UpdateLabelDelegate(UpdateLabel), ctrl, str, forecolor);
             }
             else
                 UpdateLabel(ctrl, str, forecolor);
@@ -260,27 +256,25 @@ namespace AtherisCustomerFWU
         {
             if (ctrl.InvokeRequired)
             {
-                EnableCtrldelegate Ctrlena = new EnableCtrldelegate(EnableCtrl);
-                ctrl.Invoke(Ctrlena, ctrl, enable);
+                ctrl.Invoke(new EnableCtrldelegate(EnableCtrl), ctrl, enable);
             }
             else
                 ctrl.Enabled = enable;
         }
 
-        private delegate void CtrlVisiabledelegate(Control ctrl, bool visiable);
-        public static void CtrlVisiable(Control ctrl, bool visiable)
+        private delegate void CtrlVisibledelegate(Control ctrl, bool visible);
+        public static void CtrlVisible(Control ctrl, bool visible)
         {
-            ctrl.Visible = visiable;
+            ctrl.Visible = visible;
         }
-        public static void SetControlVisiable(Control ctrl, bool visiable)
+        public static void SetControlVisible(Control ctrl, bool visible)
         {
             if (ctrl.InvokeRequired)
             {
-                EnableCtrldelegate Ctrlvis = new EnableCtrldelegate(CtrlVisiable);
-                ctrl.Invoke(Ctrlvis, ctrl, visiable);
+                ctrl.Invoke(new CtrlVisibledelegate(CtrlVisible), ctrl, visible);
             }
             else
-                ctrl.Visible = visiable;
+                ctrl.Visible = visible;
         }
 
         private delegate void UpdateProgressDelegate(CustomProgressBar.CustomProgressBar ctrl, int value);
@@ -297,8 +291,7 @@ namespace AtherisCustomerFWU
 
             if (ctrl.InvokeRequired)
             {
-                UpdateProgressDelegate UpdateAction = new UpdateProgressDelegate(UpdateProgress);
-                ctrl.Invoke(UpdateAction, ctrl, value);
+                ctrl.Invoke(new UpdateProgressDelegate(UpdateProgress), ctrl, value);
             }
             else
                 ctrl.Value = value;
@@ -319,8 +312,7 @@ namespace AtherisCustomerFWU
         {
             if (form.InvokeRequired)
             {
-                CloseFormDelegate Action = new CloseFormDelegate(CloseForm);
-                form.Invoke(Action, form);
+                form.Invoke(new CloseFormDelegate(CloseForm), form);
             }
             else
                 form.Close();

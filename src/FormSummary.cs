@@ -40,7 +40,7 @@ namespace AtherisCustomerFWU
 
         private void buttonFinish_Click(object sender, EventArgs e)
         {
-            Common.ResotreSleep();
+            Common.RestoreSleep();
             Application.Exit();
         }
 

@@ -211,7 +211,7 @@ namespace AtherisCustomerFWU
 
         private void buttonExit_Click(object sender, EventArgs e)
         {
-            Common.ResotreSleep();
+            Common.RestoreSleep();
             Application.Exit();
 
         }

@@ -34,7 +34,7 @@ namespace AtherisCustomerFWU
 			this.backgroundWorkerSelInitPKT = new System.ComponentModel.BackgroundWorker();
 			this.backgroundWorkerCreate = new System.ComponentModel.BackgroundWorker();
 			this.backgroundWorkerinitpktdatasend = new System.ComponentModel.BackgroundWorker();
-			this.backgroundWorkerexcutecmd = new System.ComponentModel.BackgroundWorker();
+			this.backgroundWorkerexecutecmd = new System.ComponentModel.BackgroundWorker();
 			this.backgroundWorkerSelFWdata = new System.ComponentModel.BackgroundWorker();
 			this.backgroundWorkerCreateFWdata = new System.ComponentModel.BackgroundWorker();
 			this.backgroundWorkerfwdatasend = new System.ComponentModel.BackgroundWorker();
@@ -240,9 +240,9 @@ namespace AtherisCustomerFWU
 			this.backgroundWorkerinitpktdatasend.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerinitpktdatasend_DoWork);
 			this.backgroundWorkerinitpktdatasend.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.backgroundWorkerinitpktdatasend_ProgressChanged);
 			// 
-			// backgroundWorkerexcutecmd
+			// backgroundWorkerexecutecmd
 			// 
-			this.backgroundWorkerexcutecmd.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerexcutecmd_DoWork);
+			this.backgroundWorkerexecutecmd.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerexecutecmd_DoWork);
 			// 
 			// backgroundWorkerSelFWdata
 			// 
@@ -337,7 +337,7 @@ namespace AtherisCustomerFWU
 		private System.ComponentModel.BackgroundWorker backgroundWorkerSelInitPKT;
 		private System.ComponentModel.BackgroundWorker backgroundWorkerCreate;
 		private System.ComponentModel.BackgroundWorker backgroundWorkerinitpktdatasend;
-		private System.ComponentModel.BackgroundWorker backgroundWorkerexcutecmd;
+		private System.ComponentModel.BackgroundWorker backgroundWorkerexecutecmd;
 		private System.ComponentModel.BackgroundWorker backgroundWorkerSelFWdata;
 		private System.ComponentModel.BackgroundWorker backgroundWorkerCreateFWdata;
 		private System.ComponentModel.BackgroundWorker backgroundWorkerfwdatasend;

@@ -32,10 +32,10 @@ namespace AtherisCustomerFWU
 		/// These four are filled from the 0x06 reply. Offset and SelCRC32 are also overwritten by
 		/// the 0x03 reply.
 		/// </summary>
-		uint initpktmax = 0;     //Setting
-		uint fwdatamax = 0;      //Setting
-		uint offset = 0;      //Setting
-		uint SelCRC32 = 0;      //Setting
+		uint initpktmax = 0;
+		uint fwdatamax = 0;
+		uint offset = 0;
+		uint SelCRC32 = 0;
 		/// <summary>
 		/// This counts failures from MouseFail, CRC mismatches and response timeouts together. It
 		/// is reset only when Update is clicked.
@@ -175,10 +175,10 @@ namespace AtherisCustomerFWU
 			byte[] btData = new byte[2];
 			// 0x06 with type 0x01 asks the device for the init packet's max chunk size, held
 			// offset and CRC. The reply is handled in the 0x06 case.
-			btData[0] = (byte)0x06;
-			btData[1] = (byte)0x01;
+			btData[0] = 0x06;
+			btData[1] = 0x01;
 			dataWriter.WriteBytes(btData);
-			status = status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+			status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 		
 			if (status != GattCommunicationStatus.Success)
 			{
@@ -198,8 +198,8 @@ namespace AtherisCustomerFWU
 
 			var dataWriter = new DataWriter();
 			byte[] btData = new byte[6];
-			btData[0] = (byte)0x01;
-			btData[1] = (byte)0x01;
+			btData[0] = 0x01;
+			btData[1] = 0x01;
 
 			int lenfwdata = 0;
 			// The last chunk carries the remainder: 10000 bytes with 4096-byte chunks makes the
@@ -221,7 +221,7 @@ namespace AtherisCustomerFWU
 			dataWriter.WriteBytes(btData);
 
 
-			status = status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+			status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 		
 			if (status != GattCommunicationStatus.Success)
 			{
@@ -265,7 +265,6 @@ namespace AtherisCustomerFWU
 					Array.Copy(btData, data, readnum);
 					initpktcrc.AddData(data);
 					dataWriter.WriteBytes(data);
-					data = null;
 				}
 				else
 				{
@@ -274,7 +273,7 @@ namespace AtherisCustomerFWU
 					
 				}
 				datadone += readnum;
-				status = status = await Common.dfupktCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithoutResponse);
+				status = await Common.dfupktCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithoutResponse);
 		
 				if (status == GattCommunicationStatus.Success)
 				{
@@ -295,14 +294,14 @@ namespace AtherisCustomerFWU
 			fwdata.Close();
 		 
 			++curpktno;
-			Common.SetProgressValue(progressBarupdate, 100); ;
+			Common.SetProgressValue(progressBarupdate, 100);
 			Common.SetCtrText(labelUpdateprogress, "100%", Color.Black);
 			if (status == GattCommunicationStatus.Success)
 			{
 				// DetachBuffer left the writer empty, so this sends the single byte 0x03 on the
 				// control characteristic.
-				dataWriter.WriteByte((byte)0x03);
-				status = status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+				dataWriter.WriteByte(0x03);
+				status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 		
 				if (status != GattCommunicationStatus.Success)
 				{
@@ -322,14 +321,14 @@ namespace AtherisCustomerFWU
 			Common.SetCtrText(labelUpdateprogress, e.ProgressPercentage + "%", Color.Black);
 		}
 
-		private async void backgroundWorkerexcutecmd_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+		private async void backgroundWorkerexecutecmd_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
 			timersendsuccessnoresponse.Enabled = false;
 			timersendsuccessnoresponse.Stop();
 
 			var dataWriter = new DataWriter();
-			dataWriter.WriteByte((byte)0x04);
-			status = status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+			dataWriter.WriteByte(0x04);
+			status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 		
 			if (status != GattCommunicationStatus.Success)
 			{
@@ -349,10 +348,10 @@ namespace AtherisCustomerFWU
 
 			var dataWriter = new DataWriter();
 			byte[] btData = new byte[2];
-			btData[0] = (byte)0x06;
-			btData[1] = (byte)0x02;
+			btData[0] = 0x06;
+			btData[1] = 0x02;
 			dataWriter.WriteBytes(btData);
-			status = status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+			status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 		
 			if (status != GattCommunicationStatus.Success)
 			{
@@ -370,10 +369,10 @@ namespace AtherisCustomerFWU
 
 			var dataWriter = new DataWriter();
 			byte[] btData = new byte[6];
-			btData[0] = (byte)0x01;
+			btData[0] = 0x01;
 			// Type byte 0x02 selects the firmware image, where 0x01 selects the init packet. The
 			// length field is built as for the init packet.
-			btData[1] = (byte)0x02;
+			btData[1] = 0x02;
 
 			int lenfwdata = 0;
 			if (curpktno == fwdatatotal - 1)
@@ -391,7 +390,7 @@ namespace AtherisCustomerFWU
 			btData[5] = fwdatalen[3];
 			dataWriter.WriteBytes(btData);
 
-			status = status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+			status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 
 			if (status != GattCommunicationStatus.Success)
 			{
@@ -441,7 +440,7 @@ namespace AtherisCustomerFWU
 				readnum = fwfile.Read(btData, 0, btData.Length);
 				Fwdatacrc.AddData(btData);
 				dataWriter.WriteBytes( btData);
-				status = status = await Common.dfupktCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithoutResponse);
+				status = await Common.dfupktCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithoutResponse);
 				if (status == GattCommunicationStatus.Success)
 				{
 					Common.SetProgressValue(progressBarupdate, (int)(fwfile.Position * 100 / Common.updateInfo.GetFWDDataLen()));
@@ -457,8 +456,8 @@ namespace AtherisCustomerFWU
 			fwfile.Close();
 			curpktno++;
 
-			dataWriter.WriteByte((byte)0x03);
-			status = status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+			dataWriter.WriteByte(0x03);
+			status = await Common.dfuctlCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 
 			if (status != GattCommunicationStatus.Success)
 			{
@@ -491,9 +490,8 @@ namespace AtherisCustomerFWU
 			timersendsuccessnoresponse.Enabled = false;
 			timersendsuccessnoresponse.Stop();
 
-			IBuffer dataOnStream = args.CharacteristicValue;
 			byte[] data;
-			CryptographicBuffer.CopyToByteArray(dataOnStream, out data);
+			CryptographicBuffer.CopyToByteArray(args.CharacteristicValue, out data);
 			if (data == null || data.Length < 3)
 			{
 				MouseFail();
@@ -503,7 +501,7 @@ namespace AtherisCustomerFWU
 			{
 				switch (data[1])
 				{
-					case 0x06:							//Get INITPKT and FWData length
+					case 0x06:							//Select: max object size, offset, CRC
 						// Indices 3..14 are read below, so a reply under 15 bytes is treated as a
 						// failure.
 						if (data.Length < 15)
@@ -570,9 +568,9 @@ namespace AtherisCustomerFWU
 							if (offsetInFile && offset == Common.updateInfo.GetFWDDataLen() && SelCRC32 == selectCRC32.Crc32Value)
 							{
 								curpktno = fwdatatotal;
-								if (!backgroundWorkerexcutecmd.IsBusy)
+								if (!backgroundWorkerexecutecmd.IsBusy)
 								{
-									backgroundWorkerexcutecmd.RunWorkerAsync();
+									backgroundWorkerexecutecmd.RunWorkerAsync();
 								}
 							}
 							else
@@ -608,7 +606,7 @@ namespace AtherisCustomerFWU
 							}
 						}
 						break;
-					case 0x01:							//Create init pkt data
+					case 0x01:							//Create object
 						// The chunk length is worked out the same way as when the create command
 						// was sent, then the send worker for the current phase runs.
 						int lenfwdata = 0;
@@ -624,7 +622,7 @@ namespace AtherisCustomerFWU
 							}
 							if (!backgroundWorkerinitpktdatasend.IsBusy)
 							{
-								backgroundWorkerinitpktdatasend.RunWorkerAsync(lenfwdata);        // execute cmd:0x03       
+								backgroundWorkerinitpktdatasend.RunWorkerAsync(lenfwdata);        // sends the data, then cmd:0x03
 							}
 						}
 						else
@@ -643,7 +641,7 @@ namespace AtherisCustomerFWU
 							}
 						}
 						break;
-					case 0x03:							    //Execute cmd
+					case 0x03:							//Calculate CRC
 						// Indices 3..10 are read below, so the reply needs at least 11 bytes.
 						if (data.Length < 11)
 						{
@@ -659,16 +657,16 @@ namespace AtherisCustomerFWU
 							// committed with the execute command.
 							if ( SelCRC32 == initpktcrc.Crc32Value &&curState == eState.STATE_UPDATE_INITPKT)
 							{
-								if (!backgroundWorkerexcutecmd.IsBusy)
+								if (!backgroundWorkerexecutecmd.IsBusy)
 								{
-									backgroundWorkerexcutecmd.RunWorkerAsync();
+									backgroundWorkerexecutecmd.RunWorkerAsync();
 								}
 							}
 							else if (SelCRC32 == Fwdatacrc.Crc32Value && curState == eState.STATE_UPDATE_FWDATA)
 							{
-								if (!backgroundWorkerexcutecmd.IsBusy)
+								if (!backgroundWorkerexecutecmd.IsBusy)
 								{
-									backgroundWorkerexcutecmd.RunWorkerAsync();			//FWDATA valid
+									backgroundWorkerexecutecmd.RunWorkerAsync();			//FWDATA valid
 								}
 							}
 							else
@@ -707,7 +705,7 @@ namespace AtherisCustomerFWU
 							}
 						}
 						break;
-					case 0x04:							//Next packet
+					case 0x04:							//Execute
 						// After an execute, any remaining init chunks go back to create; once all
 						// are done, the firmware select starts. For firmware, all chunks done
 						// leads to the reset prompt and version check.
@@ -740,12 +738,12 @@ namespace AtherisCustomerFWU
 							}	
 							else   
 							{
-								Common.SetControlVisiable(labelPromptMessage, false);
-								Common.SetControlVisiable(progressBarupdate, false);
-								Common.SetControlVisiable(labelUpdateInfor, false);
-								Common.SetControlVisiable(labelUpdateprogress, false);
-								Common.SetControlVisiable(labelUpdateSucess, true);
-								Common.SetControlVisiable(labelNotereset, true);
+								Common.SetControlVisible(labelPromptMessage, false);
+								Common.SetControlVisible(progressBarupdate, false);
+								Common.SetControlVisible(labelUpdateInfor, false);
+								Common.SetControlVisible(labelUpdateprogress, false);
+								Common.SetControlVisible(labelUpdateSucess, true);
+								Common.SetControlVisible(labelNotereset, true);
 							
 								Common.SetCtrText(labelUpdateSucess, ResourceStr.resetdev, Common.lightgreen);
 								Common.SetCtrText(labelNotereset, ResourceStr.noteresetdev, Common.lightgray);
@@ -783,7 +781,7 @@ namespace AtherisCustomerFWU
 				{
 					try
 					{
-						GattCommunicationStatus	status  = status = await Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify);// For notify type characteristics
+						GattCommunicationStatus status = await Common.rdCharacteristic.WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue.Notify);// For notify type characteristics
 
 						if (status == GattCommunicationStatus.Success)
 						{
@@ -800,7 +798,7 @@ namespace AtherisCustomerFWU
 							dataWriter.WriteBytes(btData);
 							curcmd = FWCMD.GET_FWVER;
 							
-							status = status = await Common.wrCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
+							status = await Common.wrCharacteristic.WriteValueAsync(dataWriter.DetachBuffer(), GattWriteOption.WriteWithResponse);
 
 							if (status == GattCommunicationStatus.Success)
 							{
@@ -825,9 +823,8 @@ namespace AtherisCustomerFWU
 		}
 		private void RdCharacteristic_ValueChanged(GattCharacteristic sender, GattValueChangedEventArgs args)
 		{
-			IBuffer dataStream = args.CharacteristicValue;
 			byte[] data;
-			CryptographicBuffer.CopyToByteArray(dataStream, out data);
+			CryptographicBuffer.CopyToByteArray(args.CharacteristicValue, out data);
 
 			if (curcmd == FWCMD.GET_FWVER)
 			{
@@ -929,8 +926,7 @@ namespace AtherisCustomerFWU
 		{
 			if (ctrl.InvokeRequired)
 			{
-				EnableCtrldelegate BTN = EnableMyBTN;
-				ctrl.Invoke(BTN, ctrl, enable, img);
+				ctrl.Invoke(new EnableCtrldelegate(EnableMyBTN), ctrl, enable, img);
 			}
 			else
 			{
@@ -945,8 +941,7 @@ namespace AtherisCustomerFWU
 		{
 			if (ctrl.InvokeRequired)
 			{
-				CtrlTxtdelegate TXT = MyBTNTxt;
-				ctrl.Invoke(TXT, ctrl, txt, img);
+				ctrl.Invoke(new CtrlTxtdelegate(MyBTNTxt), ctrl, txt, img);
 			}
 			else
 			{
@@ -966,8 +961,7 @@ namespace AtherisCustomerFWU
 		{
 			if (InvokeRequired)
 			{
-				TimerStartdelegate START = TimerStart;
-				Invoke(START, timer);
+				Invoke(new TimerStartdelegate(TimerStart), timer);
 			}
 			else
 			{
