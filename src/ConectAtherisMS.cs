@@ -27,7 +27,7 @@ namespace AtherisCustomerFWU
             InitializeComponent();
         }
 
-        private void ConectDFUMS_Load(object sender, EventArgs e)
+        private void ConectAtherisMS_Load(object sender, EventArgs e)
         {
             this.Text = string.Format(ResourceStr.Title, Common.updateInfo.GetProductName().ToUpper());
             labelHeader.Text = string.Format(ResourceStr.Title, Common.updateInfo.GetProductName().ToUpper());
@@ -38,7 +38,6 @@ namespace AtherisCustomerFWU
             // contain it exactly.
             int index = ResourceStr.openbtsetting.IndexOf("Bluetooth Settings");
             linkLabelopenbtsetting.LinkArea = new LinkArea(index, "Bluetooth Settings".Length);
-            labelPairAtheris.Text = ResourceStr.untillblinking;
             labelPairAtheris.Text = ResourceStr.pairatheris;
             
             // Next stays disabled until the background scan has sent the start command.
@@ -89,7 +88,7 @@ namespace AtherisCustomerFWU
             this.buttonUpdate.BackgroundImage = Properties.Resources.button_update_normal;
         }
 
-        private void labeltargetver_MouseDown(object sender, MouseEventArgs e)
+        private void ConectAtherisMS_MouseDown(object sender, MouseEventArgs e)
         {
             //According to the label position 
             //Or Set the whole point 
@@ -100,7 +99,7 @@ namespace AtherisCustomerFWU
             lastPoint = new Point(e.X, e.Y);
         }
 
-        private void labeltargetver_MouseMove(object sender, MouseEventArgs e)
+        private void ConectAtherisMS_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -125,8 +124,7 @@ namespace AtherisCustomerFWU
         {
             if (ctrl.InvokeRequired)
             {
-                EnableCtrldelegate d = new EnableCtrldelegate(EnableMyBTN);
-                ctrl.Invoke(d, new object[] { ctrl, enable, img });
+                ctrl.Invoke(new EnableCtrldelegate(EnableMyBTN), ctrl, enable, img);
             }
             else
             {
@@ -140,13 +138,13 @@ namespace AtherisCustomerFWU
         /// </summary>
         private async void backgroundWorkerCheckMSconn_DoWork(object sender, DoWorkEventArgs e)
         {
-            int recshift = 0 ;
+            int addressStart = 0;
             // This polls until a matching device accepts the start command, or until the page is
             // closed.
             while (!IsDisposed)
             {
                 
-                string FirstMouseAddress = "";
+                string mouseId = "";
                 var mouseServiceSelector = GattDeviceService.GetDeviceSelectorFromUuid(Common.razerserviceguid);
                 var mouseservices = await DeviceInformation.FindAllAsync(mouseServiceSelector);
                 if (mouseservices.Count > 0)
@@ -155,33 +153,33 @@ namespace AtherisCustomerFWU
                     // Atheris customer device 
                     foreach (DeviceInformation device in mouseservices)
                     {
-                        FirstMouseAddress = device.Id;
+                        mouseId = device.Id;
 
                         // Only services whose device Id contains both the product's VID and PID
                         // are used.
-                        if ((FirstMouseAddress.Contains(Common.updateInfo.GetMouseVID()) == true) && (FirstMouseAddress.Contains(Common.updateInfo.GetMousePID()) == true))
+                        if (mouseId.Contains(Common.updateInfo.GetMouseVID()) && mouseId.Contains(Common.updateInfo.GetMousePID()))
                         {
                             // The 12 characters just before the first '#' after "PID" are taken as
                             // the address. If that '#' sits at index 40, the substring is 28..39.
                             // This needs "PID" and a following '#' in the Id, and it runs outside
                             // the try block.
-                            recshift = FirstMouseAddress.IndexOf('#', FirstMouseAddress.ToUpper().IndexOf("PID")) - 12;
+                            addressStart = mouseId.IndexOf('#', mouseId.ToUpper().IndexOf("PID")) - 12;
                             // The address is parsed as hex and then incremented, so "AABBCCDDEEFF"
                             // gives 0xAABBCCDDEF00. Twelve hex digits plus one always fits in a
                             // ulong.
-                            Common.SetDFUMac(Convert.ToUInt64(FirstMouseAddress.Substring(recshift, 12), 16) + 1);
+                            Common.SetDFUMac(Convert.ToUInt64(mouseId.Substring(addressStart, 12), 16) + 1);
                             Common.Service = await GattDeviceService.FromIdAsync(device.Id);
 
                             if (Common.Service != null)
                             {
                                 try
                                 {
-                                    var characs = Common.Service.GetCharacteristics(Common.razerwrCharacteristicguid);
-                                    if (characs.Count > 0)
-                                        Common.wrCharacteristic = characs[0];
-                                    var characs2 = Common.Service.GetCharacteristics(Common.razerrdCharacteristicguid);
-                                    if (characs2.Count > 0)
-                                        Common.rdCharacteristic = characs2[0];
+                                    var wrcharacs = Common.Service.GetCharacteristics(Common.razerwrCharacteristicguid);
+                                    if (wrcharacs.Count > 0)
+                                        Common.wrCharacteristic = wrcharacs[0];
+                                    var rdcharacs = Common.Service.GetCharacteristics(Common.razerrdCharacteristicguid);
+                                    if (rdcharacs.Count > 0)
+                                        Common.rdCharacteristic = rdcharacs[0];
 
 
                                     // Notifications must be enabled on the read characteristic
@@ -193,8 +191,8 @@ namespace AtherisCustomerFWU
                                     if (status == GattCommunicationStatus.Success)
                                     {
                                         var writer = new DataWriter();
-                                        byte[] userlist = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x81, 0x00, 0x00 };
-                                        writer.WriteBytes(userlist);
+                                        byte[] startcmd = { 0x00, 0x00, 0x00, 0x00, 0x00, 0x81, 0x00, 0x00 };
+                                        writer.WriteBytes(startcmd);
                                         GattCommunicationStatus finalstatus = await Common.wrCharacteristic.WriteValueAsync(writer.DetachBuffer(), GattWriteOption.WriteWithResponse);
                                         // A refused start command leaves the search going.
                                         if (finalstatus != GattCommunicationStatus.Success)
@@ -214,12 +212,10 @@ namespace AtherisCustomerFWU
                                         Common.Service = null;
                                         Common.wrCharacteristic = null;
                                         Common.rdCharacteristic = null;
-                                        characs = null;
-                                        characs2 = null;
                                     }
 
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
                                     Common.Service.Dispose();
                                     Common.Service = null;
@@ -239,8 +235,6 @@ namespace AtherisCustomerFWU
                 }
                 // Waits 100 ms between scans while the mouse is not yet paired or advertising.
                 Thread.Sleep(100);
-                FirstMouseAddress = null;
-                mouseservices = null;
             }
         }
 
@@ -296,8 +290,8 @@ namespace AtherisCustomerFWU
             this.labelHeader.Size = new System.Drawing.Size(356, 24);
             this.labelHeader.TabIndex = 4;
             this.labelHeader.Text = "IXTELIN TURRET FIRMWARE UPDATER";
-            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // labelswitchtobt
             // 
@@ -308,8 +302,8 @@ namespace AtherisCustomerFWU
             this.labelswitchtobt.Size = new System.Drawing.Size(367, 40);
             this.labelswitchtobt.TabIndex = 5;
             this.labelswitchtobt.Text = "label1";
-            this.labelswitchtobt.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelswitchtobt.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelswitchtobt.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.labelswitchtobt.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // labelenterpairingmode
             // 
@@ -320,8 +314,8 @@ namespace AtherisCustomerFWU
             this.labelenterpairingmode.Size = new System.Drawing.Size(367, 51);
             this.labelenterpairingmode.TabIndex = 6;
             this.labelenterpairingmode.Text = "label1";
-            this.labelenterpairingmode.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelenterpairingmode.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelenterpairingmode.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.labelenterpairingmode.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // labelPairAtheris
             // 
@@ -332,8 +326,8 @@ namespace AtherisCustomerFWU
             this.labelPairAtheris.Size = new System.Drawing.Size(367, 67);
             this.labelPairAtheris.TabIndex = 7;
             this.labelPairAtheris.Text = "label1";
-            this.labelPairAtheris.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelPairAtheris.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelPairAtheris.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.labelPairAtheris.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // linkLabelopenbtsetting
             // 
@@ -346,8 +340,8 @@ namespace AtherisCustomerFWU
             this.linkLabelopenbtsetting.TabStop = true;
             this.linkLabelopenbtsetting.Text = "linkLabel1";
             this.linkLabelopenbtsetting.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelopenbtsetting_LinkClicked);
-            this.linkLabelopenbtsetting.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.linkLabelopenbtsetting.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.linkLabelopenbtsetting.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.linkLabelopenbtsetting.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // backgroundWorkerCheckMSconn
             // 
@@ -374,10 +368,10 @@ namespace AtherisCustomerFWU
             this.buttonUpdate.Text = "NEXT";
             this.buttonUpdate.UseVisualStyleBackColor = false;
             this.buttonUpdate.Click += new System.EventHandler(this.buttonUpdate_Click);
-            this.buttonUpdate.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
+            this.buttonUpdate.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
             this.buttonUpdate.MouseEnter += new System.EventHandler(this.buttonUpdate_MouseEnter);
             this.buttonUpdate.MouseLeave += new System.EventHandler(this.buttonUpdate_MouseLeave);
-            this.buttonUpdate.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonUpdate.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // buttonCancel
             // 
@@ -399,10 +393,10 @@ namespace AtherisCustomerFWU
             this.buttonCancel.Text = "SKIP";
             this.buttonCancel.UseVisualStyleBackColor = false;
             this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
-            this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
+            this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
             this.buttonCancel.MouseEnter += new System.EventHandler(this.buttonCancel_MouseEnter);
             this.buttonCancel.MouseLeave += new System.EventHandler(this.buttonCancel_MouseLeave);
-            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             // 
             // ConectAtherisMS
             // 
@@ -423,10 +417,10 @@ namespace AtherisCustomerFWU
             this.Name = "ConectAtherisMS";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ConectAtherisMS_FormClosed);
-            this.Load += new System.EventHandler(this.ConectDFUMS_Load);
+            this.Load += new System.EventHandler(this.ConectAtherisMS_Load);
             this.Shown += new System.EventHandler(this.ConectAtherisMS_Shown);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectAtherisMS_MouseMove);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -52,8 +52,8 @@ namespace AtherisCustomerFWU
             this.labelHeader.Size = new System.Drawing.Size(356, 24);
             this.labelHeader.TabIndex = 4;
             this.labelHeader.Text = "IXTELIN TURRET FIRMWARE UPDATER";
-            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelpoweroffms
             // 
@@ -64,8 +64,8 @@ namespace AtherisCustomerFWU
             this.labelpoweroffms.Size = new System.Drawing.Size(367, 40);
             this.labelpoweroffms.TabIndex = 5;
             this.labelpoweroffms.Text = "label1";
-            this.labelpoweroffms.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelpoweroffms.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelpoweroffms.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelpoweroffms.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelenterdfu
             // 
@@ -76,8 +76,8 @@ namespace AtherisCustomerFWU
             this.labelenterdfu.Size = new System.Drawing.Size(367, 40);
             this.labelenterdfu.TabIndex = 6;
             this.labelenterdfu.Text = "label1";
-            this.labelenterdfu.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelenterdfu.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelenterdfu.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelenterdfu.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labeluntillblink
             // 
@@ -88,8 +88,8 @@ namespace AtherisCustomerFWU
             this.labeluntillblink.Size = new System.Drawing.Size(367, 40);
             this.labeluntillblink.TabIndex = 7;
             this.labeluntillblink.Text = "label1";
-            this.labeluntillblink.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labeluntillblink.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labeluntillblink.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labeluntillblink.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labeltargetver
             // 
@@ -102,8 +102,8 @@ namespace AtherisCustomerFWU
             this.labeltargetver.Size = new System.Drawing.Size(106, 18);
             this.labeltargetver.TabIndex = 29;
             this.labeltargetver.Text = "Latest Version:";
-            this.labeltargetver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labeltargetver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labeltargetver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labeltargetver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelCurFWver
             // 
@@ -116,8 +116,8 @@ namespace AtherisCustomerFWU
             this.labelCurFWver.Size = new System.Drawing.Size(112, 18);
             this.labelCurFWver.TabIndex = 28;
             this.labelCurFWver.Text = "Mouse Version:";
-            this.labelCurFWver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelCurFWver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelCurFWver.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelCurFWver.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // labelwithin2min
             // 
@@ -128,8 +128,8 @@ namespace AtherisCustomerFWU
             this.labelwithin2min.Size = new System.Drawing.Size(367, 40);
             this.labelwithin2min.TabIndex = 30;
             this.labelwithin2min.Text = "label1";
-            this.labelwithin2min.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.labelwithin2min.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.labelwithin2min.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.labelwithin2min.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // backgroundWorkerCheckconnectdfu
             // 
@@ -156,10 +156,10 @@ namespace AtherisCustomerFWU
             this.buttonUpdate.Text = "NEXT";
             this.buttonUpdate.UseVisualStyleBackColor = false;
             this.buttonUpdate.Click += new System.EventHandler(this.buttonUpdate_Click);
-            this.buttonUpdate.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
+            this.buttonUpdate.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
             this.buttonUpdate.MouseEnter += new System.EventHandler(this.buttonUpdate_MouseEnter);
             this.buttonUpdate.MouseLeave += new System.EventHandler(this.buttonUpdate_MouseLeave);
-            this.buttonUpdate.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonUpdate.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // buttonCancel
             // 
@@ -181,10 +181,10 @@ namespace AtherisCustomerFWU
             this.buttonCancel.Text = "SKIP";
             this.buttonCancel.UseVisualStyleBackColor = false;
             this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
-            this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
+            this.buttonCancel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
             this.buttonCancel.MouseEnter += new System.EventHandler(this.buttonCancel_MouseEnter);
             this.buttonCancel.MouseLeave += new System.EventHandler(this.buttonCancel_MouseLeave);
-            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.buttonCancel.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             // 
             // ConectDFUMS
             // 
@@ -210,8 +210,8 @@ namespace AtherisCustomerFWU
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ConectDFUMS_FormClosed);
             this.Load += new System.EventHandler(this.ConectDFUMS_Load);
             this.Shown += new System.EventHandler(this.ConectDFUMS_Shown);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labeltargetver_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ConectDFUMS_MouseMove);
             this.ResumeLayout(false);
             this.PerformLayout();
 

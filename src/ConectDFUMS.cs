@@ -22,8 +22,7 @@ namespace AtherisCustomerFWU
         {
             if (ctrl.InvokeRequired)
             {
-                var InvokeControl=new EnableCtrldelegate(this.EnableMyBTN);
-                ctrl.Invoke(InvokeControl,ctrl,enable,img);
+                ctrl.Invoke(new EnableCtrldelegate(this.EnableMyBTN), ctrl, enable, img);
             }else
             {
                 ctrl.Enabled = enable;
@@ -102,7 +101,7 @@ namespace AtherisCustomerFWU
             buttonUpdate.BackgroundImage = Properties.Resources.button_update_normal;
         }
 
-        private void labeltargetver_MouseDown(object sender, MouseEventArgs e)
+        private void ConectDFUMS_MouseDown(object sender, MouseEventArgs e)
         {
             System.Diagnostics.Trace.WriteLine(String.Format("MouseDown at: {0},{1}.", e.X, e.Y));
             lastPoint = new Point(e.X, e.Y);
@@ -113,7 +112,7 @@ namespace AtherisCustomerFWU
         /// dragged from any of them. Pressing at (10,5) and moving to (14,8) shifts the form 4
         /// right and 3 down.
         /// </summary>
-        private void labeltargetver_MouseMove(object sender, MouseEventArgs e)
+        private void ConectDFUMS_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {

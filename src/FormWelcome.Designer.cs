@@ -41,8 +41,8 @@ namespace AtherisCustomerFWU
             this.linkLabelNote1.TabStop = true;
             this.linkLabelNote1.Text = "linkLabel1";
             this.linkLabelNote1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelNote1_LinkClicked);
-            this.linkLabelNote1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.linkLabelNote1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.linkLabelNote1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.linkLabelNote1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelNote4
             // 
@@ -53,8 +53,8 @@ namespace AtherisCustomerFWU
             this.labelNote4.Size = new System.Drawing.Size(641, 36);
             this.labelNote4.TabIndex = 28;
             this.labelNote4.Text = "label1";
-            this.labelNote4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelNote4.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelNote4.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelNote4.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelNote3
             // 
@@ -65,8 +65,8 @@ namespace AtherisCustomerFWU
             this.labelNote3.Size = new System.Drawing.Size(641, 36);
             this.labelNote3.TabIndex = 27;
             this.labelNote3.Text = "label1";
-            this.labelNote3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelNote3.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelNote3.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelNote3.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelNote2
             // 
@@ -77,8 +77,8 @@ namespace AtherisCustomerFWU
             this.labelNote2.Size = new System.Drawing.Size(641, 36);
             this.labelNote2.TabIndex = 26;
             this.labelNote2.Text = "label1";
-            this.labelNote2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelNote2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelNote2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelNote2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelPleaseNote
             // 
@@ -89,8 +89,8 @@ namespace AtherisCustomerFWU
             this.labelPleaseNote.Size = new System.Drawing.Size(641, 36);
             this.labelPleaseNote.TabIndex = 25;
             this.labelPleaseNote.Text = "label1";
-            this.labelPleaseNote.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelPleaseNote.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelPleaseNote.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelPleaseNote.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelWelcomeMSG2
             // 
@@ -101,8 +101,8 @@ namespace AtherisCustomerFWU
             this.labelWelcomeMSG2.Size = new System.Drawing.Size(641, 36);
             this.labelWelcomeMSG2.TabIndex = 24;
             this.labelWelcomeMSG2.Text = "label1";
-            this.labelWelcomeMSG2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelWelcomeMSG2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelWelcomeMSG2.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelWelcomeMSG2.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelWelcomeMSG1
             // 
@@ -113,8 +113,8 @@ namespace AtherisCustomerFWU
             this.labelWelcomeMSG1.Size = new System.Drawing.Size(641, 36);
             this.labelWelcomeMSG1.TabIndex = 23;
             this.labelWelcomeMSG1.Text = "label1";
-            this.labelWelcomeMSG1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelWelcomeMSG1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelWelcomeMSG1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelWelcomeMSG1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // labelHeader
             // 
@@ -127,8 +127,8 @@ namespace AtherisCustomerFWU
             this.labelHeader.Size = new System.Drawing.Size(356, 24);
             this.labelHeader.TabIndex = 22;
             this.labelHeader.Text = "TURRET FIRMWARE UPDATER";
-            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelHeader.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelHeader.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // backgroundWorkerCheckBT
             // 
@@ -144,8 +144,8 @@ namespace AtherisCustomerFWU
             this.labelNote5.Size = new System.Drawing.Size(641, 36);
             this.labelNote5.TabIndex = 30;
             this.labelNote5.Text = "label1";
-            this.labelNote5.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.labelNote5.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.labelNote5.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.labelNote5.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // buttonStart
             // 
@@ -166,10 +166,10 @@ namespace AtherisCustomerFWU
             this.buttonStart.Text = "START";
             this.buttonStart.UseVisualStyleBackColor = false;
             this.buttonStart.Click += new System.EventHandler(this.buttonStart_Click);
-            this.buttonStart.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
+            this.buttonStart.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
             this.buttonStart.MouseEnter += new System.EventHandler(this.buttonStart_MouseEnter);
             this.buttonStart.MouseLeave += new System.EventHandler(this.buttonStart_MouseLeave);
-            this.buttonStart.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.buttonStart.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // buttonExit
             // 
@@ -189,10 +189,10 @@ namespace AtherisCustomerFWU
             this.buttonExit.Text = "EXIT";
             this.buttonExit.UseVisualStyleBackColor = false;
             this.buttonExit.Click += new System.EventHandler(this.buttonExit_Click);
-            this.buttonExit.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
+            this.buttonExit.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
             this.buttonExit.MouseEnter += new System.EventHandler(this.buttonExit_MouseEnter);
             this.buttonExit.MouseLeave += new System.EventHandler(this.buttonExit_MouseLeave);
-            this.buttonExit.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.buttonExit.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             // 
             // FormWelcome
             // 
@@ -218,10 +218,10 @@ namespace AtherisCustomerFWU
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "FormWelcome";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormWelcome_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.FormWelcome_Load);
             this.Shown += new System.EventHandler(this.FormWelcome_Shown);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.buttonStart_MouseMove);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.FormWelcome_MouseMove);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -36,7 +36,7 @@ namespace AtherisCustomerFWU
             InitializeComponent();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void FormWelcome_Load(object sender, EventArgs e)
         {
             // Sleep prevention starts when the form loads, and buttonExit_Click restores it.
             Common.PreventSleep(true);
@@ -278,13 +278,13 @@ namespace AtherisCustomerFWU
         /// The form has no border, so this handler and MouseMove are wired to the form and every
         /// control to let the user drag the window.
         /// </summary>
-        private void buttonStart_MouseDown(object sender, MouseEventArgs e)
+        private void FormWelcome_MouseDown(object sender, MouseEventArgs e)
         {
             Trace.WriteLine(string.Format("MouseDown at: {0},{1}.", e.X, e.Y));
             lastPoint = new System.Drawing.Point(e.X, e.Y);
         }
 
-        private void buttonStart_MouseMove(object sender, MouseEventArgs e)
+        private void FormWelcome_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -298,7 +298,7 @@ namespace AtherisCustomerFWU
 
         private void FormWelcome_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (e.CloseReason == CloseReason.UserClosing)//玩家主动关闭
+            if (e.CloseReason == CloseReason.UserClosing)// closed by the user
             {
             }
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Linq;
 using System;
-using System.Net.NetworkInformation;
 
 namespace AtherisCustomerFWU
 {
@@ -29,26 +28,26 @@ namespace AtherisCustomerFWU
             isabove10 = device.IsWin10orGreater();
             // The path is relative to the current working directory, not the executable's folder,
             // so launching from elsewhere changes which BootLoader folder is used.
-            string curDir = Environment.CurrentDirectory;
+            string drvpath = Environment.CurrentDirectory;
             if (is64bit && isabove10)
             {
                 // Trimming trailing backslashes first keeps a directory ending in a separator from
                 // producing a doubled separator before the appended part.
-                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win10\amd64\DPInst_amd64.exe";
+                drvpath = drvpath.TrimEnd('\\') + @"\BootLoader\Win10\amd64\DPInst_amd64.exe";
             }
             else if (!is64bit && isabove10)
             {
-                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win10\i386\DPInst_x86.exe";
+                drvpath = drvpath.TrimEnd('\\') + @"\BootLoader\Win10\i386\DPInst_x86.exe";
             }
             else if (!is64bit && !isabove10)
             {
-                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win81below\i386\DPInst_x86.exe";
+                drvpath = drvpath.TrimEnd('\\') + @"\BootLoader\Win81below\i386\DPInst_x86.exe";
             }
             else
             {
-                curDir = curDir.TrimEnd('\\') + @"\BootLoader\Win81below\amd64\DPInst_amd64.exe";
+                drvpath = drvpath.TrimEnd('\\') + @"\BootLoader\Win81below\amd64\DPInst_amd64.exe";
             }
-            device.InstallBLDrv(curDir);
+            device.InstallBLDrv(drvpath);
         }
 
         private bool ossupport = false;
@@ -66,8 +65,8 @@ namespace AtherisCustomerFWU
             try
             {
                 bool fbt = false;
-                bool fble = false;
-                bool fbtvel = false;
+                bool fbton = false;
+                bool fsupportble = false;
                 deviceForms = new List<Form>();
                 device = new DeviceInterface();
                 
@@ -77,7 +76,6 @@ namespace AtherisCustomerFWU
                 {
                     InstallBL();
                 }
-                deviceForms = new List<Form>();
              
                 // Below Windows 8.1 the list holds only a welcome page with a null device, and
                 // Bluetooth is never queried.
@@ -90,13 +88,13 @@ namespace AtherisCustomerFWU
                     currForm.Show();
                     return;
                 }
-                device.haveBT(ref fbt, ref fble, ref fbtvel);
+                device.haveBT(ref fbt, ref fbton, ref fsupportble);
 
                 ossupport = true;
                 
                 // The order of this list must match the PageIndex values, because OnFormClosed
                 // picks the next page by casting Common.NextPage to an index into it.
-                deviceForms.Add(new FormWelcome(device, true, fbt, fble, fbtvel));
+                deviceForms.Add(new FormWelcome(device, true, fbt, fbton, fsupportble));
                 deviceForms.Add(new FormFWUStep1(device)); //Dock - Launch dock update menu
                 deviceForms.Add(new ConectAtherisMS(device));  //Dock - Ask the customer to connect the Ixtelin Madison Wireless mouse
                 deviceForms.Add(new AddDfuMS(device));  // Dock - connect the madison mouse
@@ -143,12 +141,12 @@ namespace AtherisCustomerFWU
                     {
                         case PageIndex.WelcomePage:
                             bool fbt = false;
-                            bool fble = false;
-                            bool fbtvel = false;
+                            bool fbton = false;
+                            bool fsupportble = false;
                             // Bluetooth support is queried again so a rebuilt welcome page
                             // reflects the adapter's current state.
-                            device.haveBT(ref fbt, ref fble, ref fbtvel);
-                            currForm = new FormWelcome(device, ossupport, fbt, fble, fbtvel);
+                            device.haveBT(ref fbt, ref fbton, ref fsupportble);
+                            currForm = new FormWelcome(device, ossupport, fbt, fbton, fsupportble);
                             break;
                         case PageIndex.DongleUpdate:
                             currForm = new FormFWUStep1(device);
