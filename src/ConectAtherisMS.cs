@@ -14,11 +14,11 @@ namespace AtherisCustomerFWU
 {
     public class ConectAtherisMS : Form
     {
-        #region Consts 
+        #region Fields
         private Point lastPoint;
+        private System.Diagnostics.Process btpair = null;
         #endregion
         #region Methods
-        private System.Diagnostics.Process btpair = null;
         
         public ConectAtherisMS(DeviceInterface device)
         {
